@@ -1,0 +1,96 @@
+using System;
+using System.Drawing;
+using System.Resources;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Threading;
+
+   public class About : Form {
+	
+   	public About() {
+   		ResourceManager resources = new ResourceManager("Images", Assembly.GetExecutingAssembly());
+   		this.Size = new Size(540, 346);
+   		this.StartPosition = FormStartPosition.CenterScreen;
+   		this.BackgroundImage = (Image)resources.GetObject("About");
+   		this.FormBorderStyle = FormBorderStyle.FixedToolWindow;
+   		this.ShowInTaskbar = false;
+   		this.Text = "Über...";
+   	}
+   	
+   }
+
+   class Splash : Form {
+	
+   	public Splash() {
+   		this.Text = "ICD/OPS Browser";
+   		this.Size = new Size(268, 346);
+   		this.StartPosition = FormStartPosition.CenterScreen;
+   		this.FormBorderStyle = FormBorderStyle.None;
+   		this.BackColor = Color.White;
+   		ResourceManager resources = new ResourceManager("Images", Assembly.GetExecutingAssembly());
+   		this.BackgroundImage = (Image)resources.GetObject("Logo");
+   	}
+
+   }
+
+   class MainForm : Form {
+      
+   	private static Splash SplashScreen = null;
+   	
+   	public MainForm() {
+   		// The splash runs its own message loop on a second thread while the catalogues load on
+   		// this one.
+   		ThreadStart threadstart = new ThreadStart(StartSplashScreen);
+   		Thread thread = new Thread(threadstart);
+   		
+   		thread.Start();
+   		
+   		ResourceManager resources = new ResourceManager("Images", Assembly.GetExecutingAssembly());
+   		this.Icon = (Icon)resources.GetObject("Icon");
+   		this.Text = "myDRG ICD/OPS Browser 0.1 Beta - von Max Mustermann";
+   		
+   		Draveza.Drg.OperationenSchluessel.OpsKlassifikationReader   oxl;
+   		Draveza.Drg.DiagnosenSchluessel.IcdKlassifikationReader     ixl;
+   		// Relative paths are resolved against the working directory, unlike the start page, which
+   		// uses StartupPath.
+   		oxl = new Draveza.Drg.OperationenSchluessel.OpsKlassifikationReader( "daten\\OPS301.daten" );
+   		ixl = new Draveza.Drg.DiagnosenSchluessel.IcdKlassifikationReader( "daten\\ICD10.daten" );
+   		
+   		Draveza.Windows.Forms.DrgKlassifikationenControl   tmp;
+   		tmp = new Draveza.Windows.Forms.DrgKlassifikationenControl(this);
+   		tmp.Dock = DockStyle.Fill;
+   		this.Controls.Add(tmp);
+   		this.Controls.Add(tmp.CreateMenu());
+   		tmp.ShowContent();
+         
+         this.Size = new Size(800, 600);
+         
+         // Reading these properties builds the trees, which is the slow part covered by the splash
+         // screen.
+         Draveza.Drg.Klassifikation   k1 = oxl.OpsKlassifikation;
+         Draveza.Drg.Klassifikation   k2 = ixl.IcdKlassifikation;
+         
+         tmp.AddKlassifikationQuelle(k1, "OPS 301");
+         tmp.AddKlassifikationQuelle(k2, "ICD 10");
+   
+   		// The splash form lives on another thread, and SplashScreen is set by that thread. If
+   		// loading finishes before it is assigned, SplashScreen is still null here.
+   		SplashScreen.Close();
+   		this.Focus();
+   	}
+
+   	private static void StartSplashScreen() {
+   		SplashScreen = new Splash();
+   		SplashScreen.ShowDialog();
+   	}
+   	
+   	public static void Main(string[] args) {
+   		try {
+   			Application.Run(new MainForm());
+   		} catch (Exception e) {
+   			// Any exception from construction, including a failed catalogue load, ends up here as
+   			// a message box only, and the program then exits.
+   			MessageBox.Show(e.Message);
+   		}
+   	}
+   }
