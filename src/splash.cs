@@ -73,9 +73,9 @@ using System.Threading;
          tmp.AddKlassifikationQuelle(k1, "OPS 301");
          tmp.AddKlassifikationQuelle(k2, "ICD 10");
    
-   		// The splash form lives on another thread, and SplashScreen is set by that thread. If
-   		// loading finishes before it is assigned, SplashScreen is still null here.
-   		SplashScreen.Close();
+   		// The splash form lives on another thread: wait until it exists, then close it there.
+   		while (SplashScreen == null || !SplashScreen.IsHandleCreated) Thread.Sleep(10);
+   		SplashScreen.Invoke(new MethodInvoker(SplashScreen.Close));
    		this.Focus();
    	}
 

@@ -165,10 +165,8 @@ namespace Draveza.Windows.Forms
 		{
 			// A user selection pushes the node being left; a selection caused by back or forward
 			// skips the push once and clears the flag.
-			if (!pIsHistory)
+			if (!pIsHistory && SelectedNode != null)
 			{
-				// On the very first selection SelectedNode is null, so a null entry can land on
-				// the back stack.
 				pHistoryBack.Push(SelectedNode);	
 			}
 			else

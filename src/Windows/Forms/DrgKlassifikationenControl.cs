@@ -267,7 +267,7 @@ namespace Draveza.Windows.Forms
 			{
 				// A missing or unreadable layout file is ignored and the default docking from
 				// above stays.
-				pManager.LoadConfigFromFile("Layout.config");
+				pManager.LoadConfigFromFile("layout.config");
 			}
 			catch
 			{

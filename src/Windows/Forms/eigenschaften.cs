@@ -121,7 +121,8 @@ namespace Draveza.Windows.Forms {
          mText.DetectUrls = true;
          mText.Text = "\n" + value.Eigenschaften.TitelText();
          
-         mText.Find(value.Eigenschaften.TitelText());
+         // Find throws on an empty text under Mono.
+         if (value.Eigenschaften.TitelText() != "") mText.Find(value.Eigenschaften.TitelText());
          
          mText.SelectionIndent = 16;
          mText.AppendText("\n\n");
