@@ -54,7 +54,6 @@ namespace Crownwood.Magic.Controls
 
 		public string Title
 		{
-			get { return Text; }
 			set { Text = value; }
 		}
 	}

@@ -125,13 +125,11 @@ namespace Crownwood.Magic.Docking
 
 		public Control InnerControl
 		{
-			get { return pInner; }
 			set { pInner = value; Arrange(); }
 		}
 
 		public Control OuterControl
 		{
-			get { return pOuter; }
 			set { pOuter = value; Arrange(); }
 		}
 
