@@ -42,7 +42,8 @@ using System.Threading;
    		// this one.
    		ThreadStart threadstart = new ThreadStart(StartSplashScreen);
    		Thread thread = new Thread(threadstart);
-   		
+   		// A background thread: a failed load must not keep the process alive after Main returns.
+   		thread.IsBackground = true;
    		thread.Start();
    		
    		ResourceManager resources = new ResourceManager("Images", Assembly.GetExecutingAssembly());
@@ -51,10 +52,9 @@ using System.Threading;
    		
    		Draveza.Drg.OperationenSchluessel.OpsKlassifikationReader   oxl;
    		Draveza.Drg.DiagnosenSchluessel.IcdKlassifikationReader     ixl;
-   		// Relative paths are resolved against the working directory, unlike the start page, which
-   		// uses StartupPath.
-   		oxl = new Draveza.Drg.OperationenSchluessel.OpsKlassifikationReader( "daten\\OPS301.daten" );
-   		ixl = new Draveza.Drg.DiagnosenSchluessel.IcdKlassifikationReader( "daten\\ICD10.daten" );
+   		// The catalogues are read from the program folder, not from the working directory.
+   		oxl = new Draveza.Drg.OperationenSchluessel.OpsKlassifikationReader( System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "daten\\OPS301.daten") );
+   		ixl = new Draveza.Drg.DiagnosenSchluessel.IcdKlassifikationReader( System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "daten\\ICD10.daten") );
    		
    		Draveza.Windows.Forms.DrgKlassifikationenControl   tmp;
    		tmp = new Draveza.Windows.Forms.DrgKlassifikationenControl(this);

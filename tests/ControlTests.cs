@@ -85,7 +85,7 @@ namespace Draveza.Tests
 			Baum.OnHistoryForward();
 			Assert.Equal("J11 Grippe, Viren nicht nachgewiesen", Baum.SelectedNode.Text);
 			Assert.False(Baum.ForwardEnable());
-			Assert.Equal(new[]{"back+", "back-", "forward+", "back+", "forward-", "back+"}, Ereignisse);
+			Assert.Equal(new[]{"forward-", "back+", "back-", "forward+", "back+", "forward-", "back+"}, Ereignisse);
 			Assert.Equal(new[]{"J18 Pneumonie", "J11 Grippe, Viren nicht nachgewiesen", "J18 Pneumonie", "J11 Grippe, Viren nicht nachgewiesen"}, Gewaehlt);
 		}
 	}

@@ -72,6 +72,16 @@ namespace Draveza.Tests
 					Assert.EndsWith("browser.page", TestData.Find<AxSHDocVw.AxWebBrowser>(Fenster).LocationURL);
 				}
 			}
+
+			// A failed load leaves the splash on a background thread, which keeps no process alive.
+			File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "daten", "ICD10.daten"));
+			SplashScreen.SetValue(null, null);
+			Assert.Throws<TargetInvocationException>(() => Activator.CreateInstance(MainForm));
+			Form Splash;
+			while ((Splash = (Form)SplashScreen.GetValue(null)) == null || !Splash.IsHandleCreated) System.Threading.Thread.Sleep(10);
+			bool Hintergrund = (bool)Splash.Invoke(new Func<bool>(() => System.Threading.Thread.CurrentThread.IsBackground));
+			Splash.Invoke(new MethodInvoker(Splash.Close));
+			Assert.True(Hintergrund);
 		}
 
 		[Fact]

@@ -80,7 +80,7 @@ namespace Draveza.Tests
 		{
 			IEigenschaften D = ReadIcd()[0][0][1][0].Eigenschaften;
 			// I2 comes after I1 and replaces it.
-			Assert.Equal("Lunge (J11)\n\nKopf\n" + "    - s\n" + "- b\n    - sb\n- bk\n- tief\n" + "l\n\nlk\n--> r\n"
+			Assert.Equal("Lunge (J11)\n\nKopf\n" + "    - s\n" + "- b\n    - sb\n- bk\n- tief\n" + "l\n\nlk\n--> r\n--> rb\n"
 				+ "links\n--> rechts\n", D.UnterPunktText("Inklusiv"));
 			Assert.Equal("ab\nc\n", D.UnterPunktText("Erklärung"));
 			Assert.Equal("h\n", D.UnterPunktText("Hinweis"));

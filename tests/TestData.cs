@@ -42,7 +42,7 @@ namespace Draveza.Tests
        <LISTE><SBATOM><TXT>s</TXT></SBATOM>
         <BEINSP><BATOM><TXT>b</TXT></BATOM><SBATOM><TXT>sb</TXT></SBATOM><BKOPF>bk</BKOPF>
          <BLISTE><BEINSP><BATOM><TXT>tief</TXT></BATOM></BEINSP></BLISTE></BEINSP>
-        <BMEHRSP><LBSP><BATOM><TXT>l</TXT></BATOM><BKOPF>lk</BKOPF></LBSP><RBSP><ATOM><TXT>r</TXT></ATOM></RBSP></BMEHRSP>
+        <BMEHRSP><LBSP><BATOM><TXT>l</TXT></BATOM><BKOPF>lk</BKOPF></LBSP><RBSP><ATOM><TXT>r</TXT></ATOM><BATOM><TXT>rb</TXT></BATOM></RBSP></BMEHRSP>
        </LISTE></EINSP></EINTRAG>
       <EINTRAG><MEHRSP><LSP><ATOM><TXT>links</TXT></ATOM></LSP><RSP><ATOM><TXT>rechts</TXT></ATOM></RSP></MEHRSP></EINTRAG></I2>
      <ERKL><PAR>a&#13;&#10;b</PAR><PAR>c</PAR></ERKL><H><PAR>h</PAR></H></INHALT>
@@ -52,14 +52,16 @@ namespace Draveza.Tests
    </D></UGRUPPE></GRUPPE></KAP></ICD>";
 
 		/// <summary>
-		/// A folder holding daten\OPS301.daten and daten\ICD10.daten, made the working directory.
+		/// These catalogues as daten\OPS301.daten and daten\ICD10.daten in the program folder; the
+		/// working directory is another folder, as when the program is started from elsewhere.
 		/// </summary>
 		public static void EnterDataFolder()
 		{
+			Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "daten"));
+			File.WriteAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "daten", "OPS301.daten"), Ops);
+			File.WriteAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "daten", "ICD10.daten"), Icd);
 			string folder = Path.Combine(Path.GetTempPath(), "draveza-tests");
-			Directory.CreateDirectory(Path.Combine(folder, "daten"));
-			File.WriteAllText(Path.Combine(folder, "daten", "OPS301.daten"), Ops);
-			File.WriteAllText(Path.Combine(folder, "daten", "ICD10.daten"), Icd);
+			Directory.CreateDirectory(folder);
 			Directory.SetCurrentDirectory(folder);
 		}
 

@@ -117,7 +117,7 @@ namespace Draveza.Drg.DiagnosenSchluessel
 								case "RBSP":
 									foreach(XmlNode EEEinheit in EEinheit.ChildNodes)
 									{
-										if(EEEinheit.Name=="ATOM")
+										if(EEEinheit.Name=="ATOM"||EEEinheit.Name=="BATOM")
 										{
 											// Right-hand column entries get an arrow prefix, so
 											// the two columns of a table appear one after the

@@ -163,11 +163,13 @@ namespace Draveza.Windows.Forms
 		
 		private void OnBeforeSelect(Object Sender, TreeViewCancelEventArgs Args)
 		{
-			// A user selection pushes the node being left; a selection caused by back or forward
-			// skips the push once and clears the flag.
+			// A user selection pushes the node being left and drops the forward steps; a selection
+			// caused by back or forward skips the push once and clears the flag.
 			if (!pIsHistory && SelectedNode != null)
 			{
 				pHistoryBack.Push(SelectedNode);	
+				pHistoryForward.Clear();
+				HistoryForwardDisable(this, new EventArgs());
 			}
 			else
 			{

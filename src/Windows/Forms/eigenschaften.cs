@@ -256,6 +256,7 @@ namespace Draveza.Windows.Forms {
             foreach (Control ctrl in PanelList) {
                if (ctrl != pBrowser) {
                   this.Controls.Remove( ctrl );
+                  ctrl.Dispose();
                }
             }
             foreach (Control ctrl in this.Controls) {
