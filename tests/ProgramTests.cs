@@ -74,7 +74,7 @@ namespace Draveza.Tests
 			}
 
 			// A failed load leaves the splash on a background thread, which keeps no process alive.
-			File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "daten", "ICD10.daten"));
+			File.Delete(Path.Combine(TestData.Daten, "ICD10.daten"));
 			SplashScreen.SetValue(null, null);
 			Assert.Throws<TargetInvocationException>(() => Activator.CreateInstance(MainForm));
 			Form Splash;

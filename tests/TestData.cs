@@ -52,14 +52,19 @@ namespace Draveza.Tests
    </D></UGRUPPE></GRUPPE></KAP></ICD>";
 
 		/// <summary>
+		/// The program folder's daten folder, which the program reads its catalogues from.
+		/// </summary>
+		public static readonly string Daten = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "daten");
+
+		/// <summary>
 		/// These catalogues as daten\OPS301.daten and daten\ICD10.daten in the program folder; the
 		/// working directory is another folder, as when the program is started from elsewhere.
 		/// </summary>
 		public static void EnterDataFolder()
 		{
-			Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "daten"));
-			File.WriteAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "daten", "OPS301.daten"), Ops);
-			File.WriteAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "daten", "ICD10.daten"), Icd);
+			Directory.CreateDirectory(Daten);
+			File.WriteAllText(Path.Combine(Daten, "OPS301.daten"), Ops);
+			File.WriteAllText(Path.Combine(Daten, "ICD10.daten"), Icd);
 			string folder = Path.Combine(Path.GetTempPath(), "draveza-tests");
 			Directory.CreateDirectory(folder);
 			Directory.SetCurrentDirectory(folder);
