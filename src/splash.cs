@@ -50,28 +50,28 @@ using System.Threading;
    		this.Icon = (Icon)resources.GetObject("Icon");
    		this.Text = "myDRG ICD/OPS Browser 0.1 Beta - von Max Mustermann";
    		
-   		Draveza.Drg.OperationenSchluessel.OpsKlassifikationReader   oxl;
-   		Draveza.Drg.DiagnosenSchluessel.IcdKlassifikationReader     ixl;
+   		Draveza.Drg.OperationenSchluessel.OpsKlassifikationReader   opsReader;
+   		Draveza.Drg.DiagnosenSchluessel.IcdKlassifikationReader     icdReader;
    		// The catalogues are read from the program folder, not from the working directory.
-   		oxl = new Draveza.Drg.OperationenSchluessel.OpsKlassifikationReader( System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "daten\\OPS301.daten") );
-   		ixl = new Draveza.Drg.DiagnosenSchluessel.IcdKlassifikationReader( System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "daten\\ICD10.daten") );
+   		opsReader = new Draveza.Drg.OperationenSchluessel.OpsKlassifikationReader( System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "daten\\OPS301.daten") );
+   		icdReader = new Draveza.Drg.DiagnosenSchluessel.IcdKlassifikationReader( System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "daten\\ICD10.daten") );
    		
-   		Draveza.Windows.Forms.DrgKlassifikationenControl   tmp;
-   		tmp = new Draveza.Windows.Forms.DrgKlassifikationenControl(this);
-   		tmp.Dock = DockStyle.Fill;
-   		this.Controls.Add(tmp);
-   		this.Controls.Add(tmp.CreateMenu());
-   		tmp.ShowContent();
+   		Draveza.Windows.Forms.DrgKlassifikationenControl   klassifikationenControl;
+   		klassifikationenControl = new Draveza.Windows.Forms.DrgKlassifikationenControl(this);
+   		klassifikationenControl.Dock = DockStyle.Fill;
+   		this.Controls.Add(klassifikationenControl);
+   		this.Controls.Add(klassifikationenControl.CreateMenu());
+   		klassifikationenControl.ShowContent();
          
          this.Size = new Size(800, 600);
          
          // Reading these properties builds the trees, which is the slow part covered by the splash
          // screen.
-         Draveza.Drg.Klassifikation   k1 = oxl.OpsKlassifikation;
-         Draveza.Drg.Klassifikation   k2 = ixl.IcdKlassifikation;
+         Draveza.Drg.Klassifikation   k1 = opsReader.OpsKlassifikation;
+         Draveza.Drg.Klassifikation   k2 = icdReader.IcdKlassifikation;
          
-         tmp.AddKlassifikationQuelle(k1, "OPS 301");
-         tmp.AddKlassifikationQuelle(k2, "ICD 10");
+         klassifikationenControl.AddKlassifikationQuelle(k1, "OPS 301");
+         klassifikationenControl.AddKlassifikationQuelle(k2, "ICD 10");
    
    		// The splash form lives on another thread: wait until it exists, then close it there.
    		while (SplashScreen == null || !SplashScreen.IsHandleCreated) Thread.Sleep(10);

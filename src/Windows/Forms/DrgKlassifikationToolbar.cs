@@ -18,7 +18,7 @@ namespace  Draveza.Windows.Forms
 		private TextBox pTextBoxSuche;
 
 		private System.EventHandler Eventhandlersuche;
-		private System.EventHandler Eventhandlerforword;
+		private System.EventHandler Eventhandlerforward;
 		private System.EventHandler Eventhandlerback;
 
 
@@ -82,7 +82,7 @@ namespace  Draveza.Windows.Forms
 			// and a click or Enter works even before anyone subscribes.
 			Eventhandlersuche+=new System.EventHandler(this.OnSuchen);
 			Eventhandlerback+=new System.EventHandler(this.OnBack);
-			Eventhandlerforword+=new System.EventHandler(this.OnForward);
+			Eventhandlerforward+=new System.EventHandler(this.OnForward);
 
 		}
 
@@ -124,12 +124,12 @@ namespace  Draveza.Windows.Forms
 		{
 			add
 			{
-				this.Eventhandlerforword+=value;
+				this.Eventhandlerforward+=value;
 			}
 
 			remove
 			{
-				this.Eventhandlerforword-=value;
+				this.Eventhandlerforward-=value;
 			}
 		}
 
@@ -161,7 +161,7 @@ namespace  Draveza.Windows.Forms
 
 		void OnButtonForward(object Sender, EventArgs Args)
 		{
-			Eventhandlerforword(this, new EventArgs());
+			Eventhandlerforward(this, new EventArgs());
 		}
 
 		void OnButtonBack(object Sender, EventArgs Args)

@@ -107,12 +107,12 @@ namespace Draveza.Windows.Forms
 		public MenuControl CreateMenu()
 		{
 			ResourceManager resources = new ResourceManager("Images", Assembly.GetExecutingAssembly());
-			Image c1 = (Image) resources.GetObject("Web");
-			Image c2 = (Image) resources.GetObject("Delete");
+			Image imageWeb = (Image) resources.GetObject("Web");
+			Image imageDelete = (Image) resources.GetObject("Delete");
 			
-			ImageList mil = new ImageList();  
-			mil.Images.Add(c1);
-			mil.Images.Add(c2);
+			ImageList menuImages = new ImageList();  
+			menuImages.Images.Add(imageWeb);
+			menuImages.Images.Add(imageDelete);
 			
 			//Die MenuConollSteuerung + MenuElemente
 			MenuControl m = new MenuControl();
@@ -120,15 +120,15 @@ namespace Draveza.Windows.Forms
 						
 			MenuCommand MenuCommandProgramm = new MenuCommand("&Programm");
 			MenuCommand MenuCommandAnsicht = new MenuCommand("&Ansicht");
-			MenuCommand mc3 = new MenuCommand("&Web");
+			MenuCommand MenuCommandWeb = new MenuCommand("&Web");
 			MenuCommand MenuCommandHilfe = new MenuCommand("&Hilfe");
 			
-			MenuCommand MenuCommandAnsichtUeber = new MenuCommand("&Über...", new EventHandler(OnHilfeUeber));
+			MenuCommand MenuCommandHilfeUeber = new MenuCommand("&Über...", new EventHandler(OnHilfeUeber));
 									
-			MenuCommandHilfe.MenuCommands.Add(MenuCommandAnsichtUeber);
+			MenuCommandHilfe.MenuCommands.Add(MenuCommandHilfeUeber);
 						
 			MenuCommand quitmc = new MenuCommand("&Beenden", new EventHandler(OnBeenden));
-			quitmc.ImageList = mil;
+			quitmc.ImageList = menuImages;
 			quitmc.ImageIndex = 1;
 			
 			MenuCommandProgramm.MenuCommands.AddRange(new MenuCommand[]{quitmc});
@@ -142,38 +142,38 @@ namespace Draveza.Windows.Forms
 			
 			MenuCommandAnsicht.MenuCommands.AddRange(new MenuCommand[]{ansichtSuche, ansichtAnsicht, trenner1, ansichtBrowser});
 			
-			MenuCommand mc1 = new MenuCommand("myDRG");
-			MenuCommand c31 = new MenuCommand("medinfoweb", new EventHandler(OnWebMedInfoWeb));
-			MenuCommand c32 = new MenuCommand("Uni Münster", new EventHandler(OnWebUni));
-			MenuCommand c33 = new MenuCommand("DIMDI", new EventHandler(OnWebDIMDI));
+			MenuCommand MenuCommandMyDrg = new MenuCommand("myDRG");
+			MenuCommand webMedInfoWeb = new MenuCommand("medinfoweb", new EventHandler(OnWebMedInfoWeb));
+			MenuCommand webUni = new MenuCommand("Uni Münster", new EventHandler(OnWebUni));
+			MenuCommand webDimdi = new MenuCommand("DIMDI", new EventHandler(OnWebDIMDI));
 			
-			mc3.MenuCommands.AddRange(new MenuCommand[]{mc1, c31, c32, c33});
+			MenuCommandWeb.MenuCommands.AddRange(new MenuCommand[]{MenuCommandMyDrg, webMedInfoWeb, webUni, webDimdi});
 			
-			MenuCommand mdi1 = new MenuCommand("Home", new EventHandler(OnWebMyDrgHome));
-			MenuCommand mdi2 = new MenuCommand("Forum", new EventHandler(OnWebMyDrgForum));
-			MenuCommand mdi3 = new MenuCommand("Neuigkeiten", new EventHandler(OnWebMyDrgNeuigkeiten));
+			MenuCommand myDrgHome = new MenuCommand("Home", new EventHandler(OnWebMyDrgHome));
+			MenuCommand myDrgForum = new MenuCommand("Forum", new EventHandler(OnWebMyDrgForum));
+			MenuCommand myDrgNeuigkeiten = new MenuCommand("Neuigkeiten", new EventHandler(OnWebMyDrgNeuigkeiten));
 			
-			c33.ImageList = mil;
-			c33.ImageIndex = 0;
-			c32.ImageList = mil;
-			c32.ImageIndex = 0;			
-			c31.ImageList = mil;
-			c31.ImageIndex = 0;
-			mdi1.ImageList = mil;
-			mdi1.ImageIndex = 0;
-			mdi2.ImageList = mil;
-			mdi2.ImageIndex = 0;
-			mdi3.ImageList = mil;
-			mdi3.ImageIndex = 0;
+			webDimdi.ImageList = menuImages;
+			webDimdi.ImageIndex = 0;
+			webUni.ImageList = menuImages;
+			webUni.ImageIndex = 0;			
+			webMedInfoWeb.ImageList = menuImages;
+			webMedInfoWeb.ImageIndex = 0;
+			myDrgHome.ImageList = menuImages;
+			myDrgHome.ImageIndex = 0;
+			myDrgForum.ImageList = menuImages;
+			myDrgForum.ImageIndex = 0;
+			myDrgNeuigkeiten.ImageList = menuImages;
+			myDrgNeuigkeiten.ImageIndex = 0;
 			
-			mc1.MenuCommands.AddRange(new MenuCommand[]{mdi1, mdi2, mdi3});
+			MenuCommandMyDrg.MenuCommands.AddRange(new MenuCommand[]{myDrgHome, myDrgForum, myDrgNeuigkeiten});
 			
 			ansichtSuche.Update += new EventHandler(OnUpdateSuche);
 			ansichtAnsicht.Update += new EventHandler(OnUpdateAnsicht);
 			
 			ansichtBrowser.Update += new EventHandler(OnUpdateShowBrowser);
 			
-			m.MenuCommands.AddRange(new MenuCommand[]{MenuCommandProgramm, MenuCommandAnsicht, mc3, MenuCommandHilfe}); 
+			m.MenuCommands.AddRange(new MenuCommand[]{MenuCommandProgramm, MenuCommandAnsicht, MenuCommandWeb, MenuCommandHilfe}); 
 			m.Dock = DockStyle.Top;
 			
 			// The menu is registered as outer control so docked panels stay below it.
