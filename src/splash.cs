@@ -65,13 +65,10 @@ using System.Threading;
          
          this.Size = new Size(800, 600);
          
-         // Reading these properties builds the trees, which is the slow part covered by the splash
-         // screen.
-         Draveza.Drg.Klassifikation   k1 = opsReader.OpsKlassifikation;
-         Draveza.Drg.Klassifikation   k2 = icdReader.IcdKlassifikation;
-         
-         klassifikationenControl.AddKlassifikationQuelle(k1, "OPS 301");
-         klassifikationenControl.AddKlassifikationQuelle(k2, "ICD 10");
+         // Reading the readers' properties builds the trees, which is the slow part covered by the
+         // splash screen.
+         klassifikationenControl.AddKlassifikationQuelle(opsReader.OpsKlassifikation, "OPS 301");
+         klassifikationenControl.AddKlassifikationQuelle(icdReader.IcdKlassifikation, "ICD 10");
    
    		// The splash form lives on another thread: wait until it exists, then close it there.
    		while (SplashScreen == null || !SplashScreen.IsHandleCreated) Thread.Sleep(10);

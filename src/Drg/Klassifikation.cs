@@ -130,7 +130,6 @@ namespace Draveza.Drg {
       /// <return>Die Menge der Ergebnisse</return>
       /// </summary>
       public Klassifikation[] Suche(string Text) {
-         char       c;
          string     Satz;
          Klassifikation curKlassifikation;
          ArrayList      SaetzeListe;
@@ -144,8 +143,7 @@ namespace Draveza.Drg {
          // Splits only on a single space character. Two spaces in a row, or a leading or trailing
          // space, produce an empty fragment, which matches everything. An empty search text yields
          // one empty fragment, so every node is returned.
-         foreach (char tmp in Text) {
-            c = tmp;
+         foreach (char c in Text) {
             if (c  == ' ') {
                SaetzeListe.Add(Satz);
                Satz = "";

@@ -132,14 +132,14 @@ namespace Draveza.Drg.DiagnosenSchluessel
 
 		public void AddVerweis(string Verweis)
 		{
-			this.pVerweise.Add(Verweis);;
+			this.pVerweise.Add(Verweis);
 		}
 	
 
 		public void RemoveVerweis(string Verweis)
 		{
 			// Only the first equal entry is removed, since duplicates can be added.
-			this.pVerweise.Remove(Verweis);;
+			this.pVerweise.Remove(Verweis);
 		}
 
 		public bool Suche(string Text)

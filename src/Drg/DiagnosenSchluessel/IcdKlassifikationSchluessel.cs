@@ -115,13 +115,13 @@ namespace Draveza.Drg.DiagnosenSchluessel
 
 		public void AddVerweis(string Verweis)
 		{
-			this.pVerweise.Add(Verweis);;
+			this.pVerweise.Add(Verweis);
 		}
 	
 
 		public void RemoveVerweis(string Verweis)
 		{
-			this.pVerweise.Remove(Verweis);;
+			this.pVerweise.Remove(Verweis);
 		}
 
 		public bool Suche(string Text)

@@ -207,7 +207,7 @@ namespace Draveza.Windows.Forms
 		private void OnHistoryBackEnable(Object Sender, EventArgs Args)
 		{
 			// Only the tree on the active tab may change the shared toolbar buttons.
-			if ((DrgKlassifikationTreeView)pTreeViewArray[pTabControl.SelectedIndex] == (DrgKlassifikationTreeView)Sender)
+			if (pTreeViewArray[pTabControl.SelectedIndex] == Sender)
 			{
 				pToolbar.EnableButtonBack(true);
 			}
@@ -215,7 +215,7 @@ namespace Draveza.Windows.Forms
 		
 		private void OnHistoryForwardEnable(Object Sender, EventArgs Args)
 		{
-			if ((DrgKlassifikationTreeView)pTreeViewArray[pTabControl.SelectedIndex] == (DrgKlassifikationTreeView)Sender)
+			if (pTreeViewArray[pTabControl.SelectedIndex] == Sender)
 			{
 				pToolbar.EnableButtonForward(true);
 			}
@@ -223,7 +223,7 @@ namespace Draveza.Windows.Forms
 		
 		private void OnHistoryBackDisable(Object Sender, EventArgs Args)
 		{
-			if ((DrgKlassifikationTreeView)pTreeViewArray[pTabControl.SelectedIndex] == (DrgKlassifikationTreeView)Sender)
+			if (pTreeViewArray[pTabControl.SelectedIndex] == Sender)
 			{
 				pToolbar.EnableButtonBack(false);
 			}
@@ -231,7 +231,7 @@ namespace Draveza.Windows.Forms
 		
 		private void OnHistoryForwardDisable(Object Sender, EventArgs Args)
 		{
-			if ((DrgKlassifikationTreeView)pTreeViewArray[pTabControl.SelectedIndex] == (DrgKlassifikationTreeView)Sender)
+			if (pTreeViewArray[pTabControl.SelectedIndex] == Sender)
 			{
 				pToolbar.EnableButtonForward(false);
 			}
