@@ -218,8 +218,8 @@ namespace Draveza.Windows.Forms {
          
          pBrowser.Visible = true;
          pBrowser.Size = new System.Drawing.Size(300, 300);
-         object z=0, x="", y="", a="";
-         pBrowser.Navigate(Url, ref z, ref x, ref y, ref a);
+         object flags=0, targetFrameName="", postData="", headers="";
+         pBrowser.Navigate(Url, ref flags, ref targetFrameName, ref postData, ref headers);
       }
 
       /// <summary>

@@ -31,7 +31,7 @@ namespace  Draveza.Windows.Forms
 			// the cast gives a null image.
 			ResourceManager rm = new ResourceManager("Images", Assembly.GetExecutingAssembly());
 
-			Image bbl=(Image)rm.GetObject("ButtonLeft");
+			Image imageButtonLeft=(Image)rm.GetObject("ButtonLeft");
 			
 			this.pButtonBack=new Button();
 			this.pButtonBack.Size=new Size(32,32);
@@ -42,7 +42,7 @@ namespace  Draveza.Windows.Forms
 			this.pButtonBack.Enabled=false;		
 			this.pButtonBack.Click+=new System.EventHandler(this.OnButtonBack);
 			this.pButtonBack.ImageList=new ImageList();
-			this.pButtonBack.ImageList.Images.Add(bbl);
+			this.pButtonBack.ImageList.Images.Add(imageButtonLeft);
 			this.pButtonBack.ImageList.TransparentColor=Color.White;
 			this.pButtonBack.ImageIndex=0;
 			this.pButtonBack.FlatStyle=FlatStyle.Flat;
@@ -50,7 +50,7 @@ namespace  Draveza.Windows.Forms
 			// showing.
 			this.pButtonBack.ForeColor=this.BackColor;
 
-			Image bbr=(Image)rm.GetObject("ButtonRight");
+			Image imageButtonRight=(Image)rm.GetObject("ButtonRight");
 
 			this.pButtonForward=new Button();
 			this.pButtonForward.Size=new Size(32,32);
@@ -59,7 +59,7 @@ namespace  Draveza.Windows.Forms
 			this.pButtonForward.Enabled=false;		
 			this.pButtonForward.Click+=new System.EventHandler(this.OnButtonForward);
 			this.pButtonForward.ImageList=new ImageList();
-			this.pButtonForward.ImageList.Images.Add(bbr);
+			this.pButtonForward.ImageList.Images.Add(imageButtonRight);
 			this.pButtonForward.ImageList.TransparentColor=Color.White;
 			this.pButtonForward.ImageIndex=0;
 			this.pButtonForward.FlatStyle=FlatStyle.Flat;

@@ -75,18 +75,18 @@ namespace Draveza.Windows.Forms
 			//		 mit anderen Collecten konstruiert habe, was im Endeffekt nur ein Grund hat:
 			//		 die Icons wiederverwenden zu können ^^
 			ResourceManager resources = new ResourceManager("Images", Assembly.GetExecutingAssembly());
-			Image k = (Image) resources.GetObject("Kapitel");
-			Image ok = (Image) resources.GetObject("OpenKapitel");
-			Image g = (Image) resources.GetObject("Gruppe");
-			Image s = (Image) resources.GetObject("Schlüssel");
+			Image imageKapitel = (Image) resources.GetObject("Kapitel");
+			Image imageOpenKapitel = (Image) resources.GetObject("OpenKapitel");
+			Image imageGruppe = (Image) resources.GetObject("Gruppe");
+			Image imageSchluessel = (Image) resources.GetObject("Schlüssel");
 			
 			ImageList = new ImageList();
 			// Order fixes the image indices: 0 Kapitel, 1 OpenKapitel, 2 Gruppe, 3 Schlüssel,
 			// matching the numbers stored under "Icon".
-			ImageList.Images.Add(k);
-			ImageList.Images.Add(ok);
-			ImageList.Images.Add(g);
-			ImageList.Images.Add(s);
+			ImageList.Images.Add(imageKapitel);
+			ImageList.Images.Add(imageOpenKapitel);
+			ImageList.Images.Add(imageGruppe);
+			ImageList.Images.Add(imageSchluessel);
 			
 			//Hier die History
 			pHistoryBack = new Stack();

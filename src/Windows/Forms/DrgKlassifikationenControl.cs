@@ -243,11 +243,11 @@ namespace Draveza.Windows.Forms
 			//AUSGABE
 			pAusgabe = new DrgKlassifikationAusgabe();
 			
-			Content cContent;
+			Content cAusgabe;
 			
 			// The title "Suchergebnisse" is also the key used by the menu handlers.
-			cContent = pManager.Contents.Add(pAusgabe, "Suchergebnisse");
-			pManager.AddContentWithState(cContent, State.DockBottom);
+			cAusgabe = pManager.Contents.Add(pAusgabe, "Suchergebnisse");
+			pManager.AddContentWithState(cAusgabe, State.DockBottom);
 			
 			//NAVIGATION
 			pNavigation = new DrgKlassifikationNavigation();
